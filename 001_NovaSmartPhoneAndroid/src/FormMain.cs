@@ -11,6 +11,7 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using IxlaNex.WS;
+using SelectorPrueba = IxlaNex.TipoSelector;
 
 namespace NovaSmartPhone.Android
 {

@@ -222,7 +222,7 @@ namespace NovaSmartPhone.Android
 			// answers are only marked as answered, so correctness isn't revealed.
 			if (mPregunta.Respondio > 0) {
 
-				if (FormTest.CurrentTest.ModoTest == ModoTest.Test)
+				if (FormTest.CurrentTest.ModoTest == ModoTest.Examen)
 					ColorRecurso = Resource.Drawable.ButtonRespondida;
 				else if (mPregunta.Respondio == mPregunta.Correcta)
 					ColorRecurso = Resource.Drawable.ButtonAcertada;

@@ -371,6 +371,36 @@ namespace NovaSmartPhone.Android
 
             // aapt resource value: 0x7f020040
             public const int yellow_light = 2131034176;
+
+            // aapt resource value: 0x7f020041
+            public const int Button5 = 2131034177;
+
+            // aapt resource value: 0x7f020042
+            public const int ButtonAcertada = 2131034178;
+
+            // aapt resource value: 0x7f020043
+            public const int ButtonFallada = 2131034179;
+
+            // aapt resource value: 0x7f020044
+            public const int ButtonRespondida = 2131034180;
+
+            // aapt resource value: 0x7f020045
+            public const int ListaApto = 2131034181;
+
+            // aapt resource value: 0x7f020046
+            public const int ListaNoApto = 2131034182;
+
+            // aapt resource value: 0x7f020047
+            public const int comprar_no = 2131034183;
+
+            // aapt resource value: 0x7f020048
+            public const int comprar_ok = 2131034184;
+
+            // aapt resource value: 0x7f020049
+            public const int find = 2131034185;
+
+            // aapt resource value: 0x7f02004a
+            public const int find2 = 2131034186;
             
             static Drawable()
             {
@@ -870,6 +900,177 @@ namespace NovaSmartPhone.Android
 
             // aapt resource value: 0x7f0800a1
             public const int webViewAyuda = 2131099809;
+
+            // aapt resource value: 0x7f0800a2
+            public const int BtlOnOff = 2131099810;
+
+            // aapt resource value: 0x7f0800a3
+            public const int BtnHacerModoExamen = 2131099811;
+
+            // aapt resource value: 0x7f0800a4
+            public const int BtnModoAyuda = 2131099812;
+
+            // aapt resource value: 0x7f0800a5
+            public const int BtnModoConexion = 2131099813;
+
+            // aapt resource value: 0x7f0800a6
+            public const int BtnModoExamen = 2131099814;
+
+            // aapt resource value: 0x7f0800a7
+            public const int BtnRespuesta1 = 2131099815;
+
+            // aapt resource value: 0x7f0800a8
+            public const int BtnRespuesta2 = 2131099816;
+
+            // aapt resource value: 0x7f0800a9
+            public const int BtnRespuesta3 = 2131099817;
+
+            // aapt resource value: 0x7f0800aa
+            public const int BtnRespuesta4 = 2131099818;
+
+            // aapt resource value: 0x7f0800ab
+            public const int FormMain = 2131099819;
+
+            // aapt resource value: 0x7f0800ac
+            public const int FuenteTextoG = 2131099820;
+
+            // aapt resource value: 0x7f0800ad
+            public const int FuenteTextoM = 2131099821;
+
+            // aapt resource value: 0x7f0800ae
+            public const int FuenteTextoP = 2131099822;
+
+            // aapt resource value: 0x7f0800af
+            public const int ImageOnOff = 2131099823;
+
+            // aapt resource value: 0x7f080075
+            public const int Imagen0 = 2131099765;
+
+            // aapt resource value: 0x7f0800b0
+            public const int LayoutBotones = 2131099824;
+
+            // aapt resource value: 0x7f0800b1
+            public const int LayoutPregunta = 2131099825;
+
+            // aapt resource value: 0x7f0800b2
+            public const int LayoutRespuesta1 = 2131099826;
+
+            // aapt resource value: 0x7f0800b3
+            public const int LayoutRespuesta2 = 2131099827;
+
+            // aapt resource value: 0x7f0800b4
+            public const int LayoutRespuesta3 = 2131099828;
+
+            // aapt resource value: 0x7f0800b5
+            public const int LayoutRespuesta4 = 2131099829;
+
+            // aapt resource value: 0x7f0800b6
+            public const int LayoutRoot2 = 2131099830;
+
+            // aapt resource value: 0x7f0800b7
+            public const int LayoutTitulo = 2131099831;
+
+            // aapt resource value: 0x7f0800b8
+            public const int ListImageView = 2131099832;
+
+            // aapt resource value: 0x7f0800b9
+            public const int ListView1 = 2131099833;
+
+            // aapt resource value: 0x7f0800ba
+            public const int Pregunta = 2131099834;
+
+            // aapt resource value: 0x7f0800bb
+            public const int Raiz = 2131099835;
+
+            // aapt resource value: 0x7f0800bc
+            public const int Respuesta1 = 2131099836;
+
+            // aapt resource value: 0x7f0800bd
+            public const int Respuesta2 = 2131099837;
+
+            // aapt resource value: 0x7f0800be
+            public const int Respuesta3 = 2131099838;
+
+            // aapt resource value: 0x7f0800bf
+            public const int Respuesta4 = 2131099839;
+
+            // aapt resource value: 0x7f0800c0
+            public const int ScrollView1 = 2131099840;
+
+            // aapt resource value: 0x7f0800c1
+            public const int ScrollViewPregunta = 2131099841;
+
+            // aapt resource value: 0x7f0800c2
+            public const int TamanoImageG = 2131099842;
+
+            // aapt resource value: 0x7f0800c3
+            public const int TamanoImageM = 2131099843;
+
+            // aapt resource value: 0x7f0800c4
+            public const int TamanoImageP = 2131099844;
+
+            // aapt resource value: 0x7f0800c5
+            public const int TextView1 = 2131099845;
+
+            // aapt resource value: 0x7f0800c6
+            public const int TextView2 = 2131099846;
+
+            // aapt resource value: 0x7f0800c7
+            public const int TextViewAcertadas = 2131099847;
+
+            // aapt resource value: 0x7f0800c8
+            public const int TextViewConseguidos = 2131099848;
+
+            // aapt resource value: 0x7f0800c9
+            public const int TextViewFalladas = 2131099849;
+
+            // aapt resource value: 0x7f0800ca
+            public const int TextViewNoContestadas = 2131099850;
+
+            // aapt resource value: 0x7f0800cb
+            public const int TextViewPuntuacion = 2131099851;
+
+            // aapt resource value: 0x7f0800cc
+            public const int TextViewTexto = 2131099852;
+
+            // aapt resource value: 0x7f0800cd
+            public const int TextViewTitulo = 2131099853;
+
+            // aapt resource value: 0x7f0800ce
+            public const int TextoDescripcion = 2131099854;
+
+            // aapt resource value: 0x7f0800cf
+            public const int TextoNombre = 2131099855;
+
+            // aapt resource value: 0x7f0800d0
+            public const int Titulo = 2131099856;
+
+            // aapt resource value: 0x7f0800d1
+            public const int TituloPrincipal = 2131099857;
+
+            // aapt resource value: 0x7f0800d2
+            public const int TituloSeleccion = 2131099858;
+
+            // aapt resource value: 0x7f0800d3
+            public const int TxtPregunta = 2131099859;
+
+            // aapt resource value: 0x7f0800d4
+            public const int imagen = 2131099860;
+
+            // aapt resource value: 0x7f0800d5
+            public const int lazyFondoPrincipalScrollView = 2131099861;
+
+            // aapt resource value: 0x7f0800d6
+            public const int lazyTituloScrollView = 2131099862;
+
+            // aapt resource value: 0x7f0800d7
+            public const int listViewPreguntas = 2131099863;
+
+            // aapt resource value: 0x7f0800d8
+            public const int nombreevaluacion = 2131099864;
+
+            // aapt resource value: 0x7f0800d9
+            public const int softwareList = 2131099865;
             
             static Id()
             {
@@ -956,6 +1157,30 @@ namespace NovaSmartPhone.Android
 
             // aapt resource value: 0x7f030012
             public const int NovaToast = 2131230738;
+
+            // aapt resource value: 0x7f030013
+            public const int Ayuda = 2131230739;
+
+            // aapt resource value: 0x7f030014
+            public const int ComprarPrueba = 2131230740;
+
+            // aapt resource value: 0x7f030015
+            public const int ComprarPruebaItem = 2131230741;
+
+            // aapt resource value: 0x7f030016
+            public const int FormSeleccionIdioma = 2131230742;
+
+            // aapt resource value: 0x7f030017
+            public const int FormSubSelector = 2131230743;
+
+            // aapt resource value: 0x7f030018
+            public const int ListItemTable = 2131230744;
+
+            // aapt resource value: 0x7f030019
+            public const int ListItem_Selector = 2131230745;
+
+            // aapt resource value: 0x7f03001a
+            public const int Resultado = 2131230746;
             
             static Layout()
             {
