@@ -570,6 +570,10 @@ namespace IxlaNex
                         {
                             ReadContenedor(true);
                         }
+                        else
+                        {
+                            Invocar_DatosCargados();
+                        }
                     }
                     return;
                 }
