@@ -195,7 +195,7 @@ namespace NovaSmartPhone.Android
             AyuRepaso.Click += (s, e) =>
             {
                 Comun.ShowMessage("Tienes la oportunidad de repasar los test realizados previamente, comprueba tus contestaciones y respuestas correctas, así podrás aprender de tus errores"
-, "modo de conexión");
+, "test de repaso");
             };
             BtnRegistrar.Click += this.BtnRegistrar_Click;
 
@@ -783,6 +783,13 @@ namespace NovaSmartPhone.Android
                 catch (Exception)
                 {
                 }
+            }
+            else
+            {
+                // Sin descargas el núcleo vuelve a online: el interruptor se repinta y se puede volver a pulsar.
+                BtlOnOff_Check = CurrentRalnoDex.OnLine;
+                BtlOnOff_Enabled = true;
+                BtlOnOff_Pinta();
             }
             VieneDeSeleccionPrueba = false;
         }

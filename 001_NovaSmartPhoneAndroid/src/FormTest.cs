@@ -481,6 +481,7 @@ namespace NovaSmartPhone.Android
             
             TextView TextoPregunta = LayoutPregunta.FindViewById(Resource.Id.TxtPregunta) as TextView;
             TextoPregunta.Text = CurrentPregunta.TextoPregunta;
+            TextoPregunta.SetTextSize(global::Android.Util.ComplexUnitType.Px, FormMain.CurrentRalnoDex.ValorTamanoText / 10f);
 
             /// Oculta todos los botones de respuesta y los vuelve a mostrar en función de la IU necesaria
             LinearLayout Respuesta1 = LayoutPregunta.FindViewById(Resource.Id.LayoutRespuesta1) as LinearLayout;
@@ -543,6 +544,7 @@ namespace NovaSmartPhone.Android
 
                 TextView Texto = LayoutRespuesta.FindViewById(IdTextView) as TextView;
                 Texto.Text = Respuesta.Texto;
+                Texto.SetTextSize(global::Android.Util.ComplexUnitType.Px, FormMain.CurrentRalnoDex.ValorTamanoText / 10f);
             }
 
             LayoutPregunta.Visibility = ViewStates.Visible;

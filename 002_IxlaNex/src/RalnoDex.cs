@@ -1025,6 +1025,7 @@ namespace IxlaNex
         public void Descarga()
         {
             ListaTest=new List<Guid>();
+            Cancelar=false;
             // The flag is cleared first, so a download that breaks off leaves this test marked as
             // not downloaded.
             RalnoDex.NucleoStorage.Write("Prueba"+RalnoDex.SelectedItem.Id.ToString(), false);
@@ -1115,7 +1116,7 @@ namespace IxlaNex
 
         private void DescargaProximoTest()
         {
-            // Si viene Cancelar true de una descarga anterior, cancelar.
+            // Si viene Cancelar true del test anterior, cancelar.
             if(Cancelar)
             {
                 Cancelado();

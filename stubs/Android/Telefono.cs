@@ -314,6 +314,8 @@ namespace Android.App
 			}
 			a.destruida = true;
 			a.OnDestroy();
+			// Las ventanas de una actividad destruida se cierran con ella.
+			foreach (var d in Dialogos.Where(x => x.Context == a)) d.Dismiss();
 		}
 
 		#endregion

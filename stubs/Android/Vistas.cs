@@ -410,7 +410,9 @@ namespace Android.Widget
 		public void SetText(Java.Lang.ICharSequence texto, BufferType tipo) { Text = texto == null ? "" : texto.ToString(); }
 		public void SetText(string texto, BufferType tipo) { Text = texto ?? ""; }
 		public void SetTextColor(Color c) { ColorTexto = c; }
-		public void SetTextSize(Android.Util.ComplexUnitType unidad, float tamano) { }
+		/// <summary>In pixels, as on the phone: dip and sp are scaled by the density (1.5).</summary>
+		public float TextSize { get; private set; }
+		public void SetTextSize(Android.Util.ComplexUnitType unidad, float tamano) { TextSize = unidad == Android.Util.ComplexUnitType.Px ? tamano : tamano * 1.5f; }
 		public void SetMinHeight(int alto) { }
 		public void SetSingleLine(bool una) { }
 
