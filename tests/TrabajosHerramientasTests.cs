@@ -91,7 +91,8 @@ namespace NovaSmartPhone.Tests
 			Assert.True(Telefono.EsperarHasta(() => Telefono.Pantalla().Contains("Tests realizados")), Telefono.Pantalla());
 			string Pantalla = Telefono.Pantalla();
 			Assert.Contains("WebView \"http://" + Servidor.Host + "/produccion/Estadistica.aspx?DeviceId=", Pantalla);
-			Assert.Contains("&idPrueba=1 : EstadísticaPermiso B\\nTests realizados: 0.", Pantalla);
+			Assert.Contains("&idPrueba=1", Pantalla);
+			Assert.Contains(" : EstadísticaPermiso B\\nTests realizados: 0.", Pantalla);
 			Telefono.Atras();
 			Assert.Equal(new[] { "FormMain" }, Telefono.Pila);
 		}

@@ -82,6 +82,11 @@ namespace Servidor
 
 		public ResultadoLoginV2 LoginV2(string Autoescuela, string Usuario, string Password, TipoNovaLogin mTipoNovaLogin, string VerPerson, bool SoloComprobar)
 		{
+			// Sin credenciales guardadas el teléfono entra sin autoescuela: sin datos de alumno ni aviso.
+			if (string.IsNullOrEmpty(Autoescuela) && string.IsNullOrEmpty(Usuario))
+			{
+				return new ResultadoLoginV2 { Error = "", ResultadoLogin = new ResultadoLogin { BBDD = "", Autoescuela = "", Usuario = "", NovaLicencia = "", VerPerson = "" } };
+			}
 			AutoescuelaDatos Escuela;
 			var Alumno = BuscaUsuario(Autoescuela, Usuario, out Escuela);
 			if (Alumno == null)
