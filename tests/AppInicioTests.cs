@@ -11,34 +11,14 @@ using Xunit;
 namespace NovaSmartPhone.Tests
 {
 	[Collection("Telefono")]
-	public class AppInicioTests : IClassFixture<ServidorPruebas>, IDisposable
+	public class AppInicioTests : TelefonoPrueba, IClassFixture<ServidorPruebas>
 	{
-		readonly string Carpeta = Path.Combine(Path.GetTempPath(), "nova-dispositivo-" + Guid.NewGuid().ToString("N"));
-
-		public AppInicioTests(ServidorPruebas Servidor)
-		{
-			Servidor.Usa();
-			// Un teléfono nuevo en una carpeta propia: sin preferencias ni ficheros de antes.
-			Environment.SetEnvironmentVariable("NOVA_DISPOSITIVO", Carpeta);
-		}
-
-		public void Dispose()
-		{
-			Telefono.Apagar();
-			try { Directory.Delete(Carpeta, true); } catch { }
-		}
-
-		static T Vista<T>(int Id) where T : global::Android.Views.View
-		{
-			return Telefono.Ejecuta(() => Telefono.Actividad.FindViewById<T>(Id));
-		}
+		public AppInicioTests(ServidorPruebas Servidor) : base(Servidor) { }
 
 		[Fact]
 		public void ArrancaDesdeSplashHastaElMenuPrincipalLleno()
 		{
-			Telefono.Arrancar(typeof(SplashActivity));
-			Assert.True(Telefono.EsperarHasta(() => Telefono.Actividad is FormMain && !Telefono.Dialogos.Any(d => d is ProgressDialog), 60000), Telefono.Pantalla());
-			Telefono.Esperar();
+			Arranca();
 			string Pantalla = Telefono.Pantalla();
 
 			// SplashActivity es NoHistory: sólo queda el menú.

@@ -11,10 +11,13 @@ namespace NovaSmartPhone.Tests
 {
 	public abstract class TelefonoPrueba : IDisposable
 	{
-		readonly string Carpeta = Path.Combine(Path.GetTempPath(), "nova-dispositivo-" + Guid.NewGuid().ToString("N"));
+		protected readonly string Carpeta = Path.Combine(Path.GetTempPath(), "nova-dispositivo-" + Guid.NewGuid().ToString("N"));
+
+		protected readonly ServidorPruebas Servidor;
 
 		protected TelefonoPrueba(ServidorPruebas Servidor)
 		{
+			this.Servidor = Servidor;
 			Servidor.Usa();
 			Environment.SetEnvironmentVariable("NOVA_DISPOSITIVO", Carpeta);
 		}
@@ -39,9 +42,14 @@ namespace NovaSmartPhone.Tests
 			Telefono.Esperar();
 		}
 
+		protected static T Vista<T>(int Id) where T : global::Android.Views.View
+		{
+			return Telefono.Ejecuta(() => Telefono.Actividad.FindViewById<T>(Id));
+		}
+
 		protected static string Texto(int Id)
 		{
-			return Telefono.Ejecuta(() => Telefono.Actividad.FindViewById<TextView>(Id).Text);
+			return Vista<TextView>(Id).Text;
 		}
 
 		/// <summary>Pulsa cada vista o botón por id o texto, en orden, y devuelve la pantalla.</summary>

@@ -10,41 +10,9 @@ using Xunit;
 namespace NovaSmartPhone.Tests
 {
 	[Collection("Telefono")]
-	public class TrabajosHerramientasTests : IClassFixture<ServidorPruebas>, IDisposable
+	public class TrabajosHerramientasTests : TelefonoPrueba, IClassFixture<ServidorPruebas>
 	{
-		readonly string Carpeta = Path.Combine(Path.GetTempPath(), "nova-dispositivo-" + Guid.NewGuid().ToString("N"));
-		readonly ServidorPruebas Servidor;
-
-		public TrabajosHerramientasTests(ServidorPruebas Servidor)
-		{
-			this.Servidor = Servidor;
-			Servidor.Usa();
-			Environment.SetEnvironmentVariable("NOVA_DISPOSITIVO", Carpeta);
-		}
-
-		public void Dispose()
-		{
-			Telefono.Apagar();
-			try { Directory.Delete(Carpeta, true); } catch { }
-		}
-
-		static T Vista<T>(int Id) where T : global::Android.Views.View
-		{
-			return Telefono.Ejecuta(() => Telefono.Actividad.FindViewById<T>(Id));
-		}
-
-		static string Texto(int Id)
-		{
-			return Vista<TextView>(Id).Text;
-		}
-
-		// Arranca la app (o la abre con un enlace) y espera el menú lleno.
-		static void Arranca(string Enlace = null)
-		{
-			Telefono.Arrancar(typeof(SplashActivity), Enlace);
-			Assert.True(Telefono.EsperarHasta(() => Telefono.Actividad is FormMain && !Telefono.Dialogos.Any(d => d is ProgressDialog), 60000), Telefono.Pantalla());
-			Telefono.Esperar();
-		}
+		public TrabajosHerramientasTests(ServidorPruebas Servidor) : base(Servidor) { }
 
 		static string Dialogo()
 		{

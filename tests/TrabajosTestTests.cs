@@ -9,9 +9,7 @@ namespace NovaSmartPhone.Tests
 	[Collection("Telefono")]
 	public class TrabajosTestTests : TelefonoPrueba, IClassFixture<ServidorPruebas>
 	{
-		readonly ServidorPruebas Servidor;
-
-		public TrabajosTestTests(ServidorPruebas Servidor) : base(Servidor) { this.Servidor = Servidor; }
+		public TrabajosTestTests(ServidorPruebas Servidor) : base(Servidor) { }
 
 		/// <summary>Permiso B, colección Señales, Test de señales 1 (correctas: 2, 4, 2), en el modo del botón.</summary>
 		static string TestDeSenales(string Modo)
