@@ -103,6 +103,17 @@ namespace NovaSmartPhone.Tests
 			Arranca();
 			Assert.Contains("No hay conexión con el servidor, inténtalo más tarde", Telefono.Pantalla());
 			Assert.Contains("BtnColeccion \"test de colección\" [off]", Telefono.Pantalla());
+
+			// Con los tests descargados arranca offline con lo guardado y un solo aviso.
+			Servidor.Usa();
+			Arranca();
+			Pulsa("BtnDescarga", "Aceptar");
+			Assert.True(Telefono.EsperarHasta(() => Texto(Resource.Id.TextoDescarga).EndsWith("Permiso B"), 60000), Telefono.Pantalla());
+			BaseWS.ServidorHost = "127.0.0.1:1";
+			Arranca();
+			Assert.Equal("offline", Texto(Resource.Id.TextOnOff));
+			Assert.Equal("Permiso B", Texto(Resource.Id.TituloMenu));
+			lock (Telefono.Toasts) Assert.Equal(new[] { "No hay conexión con el servidor\nEstás en modo offline" }, Telefono.Toasts);
 		}
 	}
 }

@@ -99,8 +99,20 @@ namespace IxlaNex
 		public ServicioNova CurrentWS;
 		public bool GeneraExcepcion = true;
 		public Exception LastEx;
-		public bool ReintentarConexion;
 		private bool Reintentado;
+
+		/// <summary>
+		/// true cuando el manejador que se está ejecutando ha lanzado un reintento. Va por hilo: la
+		/// respuesta del reintento puede llegar en otro hilo antes de que el manejador que lo lanzó
+		/// lo lea, y solo el manejador del reintento sigue.
+		/// </summary>
+		public bool ReintentarConexion
+		{
+			get { return ReintentoDelHilo == this; }
+			set { if (value) ReintentoDelHilo = this; else if (ReintentoDelHilo == this) ReintentoDelHilo = null; }
+		}
+		[ThreadStatic]
+		private static BaseWS ReintentoDelHilo;
 
 		public void IniciaWS()
 		{
@@ -138,7 +150,7 @@ namespace IxlaNex
 
 		/// <summary>
 		/// true cuando no hay error. Un error de comunicaciones se reintenta una vez con CargaDatos,
-		/// y ReintentarConexion queda a true hasta que responde ese reintento.
+		/// y ReintentarConexion queda a true en el hilo del manejador que lo lanzó.
 		/// </summary>
 		public bool TratamientoExcepcion(Exception error, object args)
 		{
