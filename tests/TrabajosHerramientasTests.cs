@@ -222,6 +222,15 @@ namespace NovaSmartPhone.Tests
 			// El núcleo vuelve a online y el interruptor lo muestra.
 			Assert.Equal("online", Texto(Resource.Id.TextOnOff));
 			Assert.True(FormMain.CurrentRalnoDex.OnLine);
+
+			// El aviso no vuelve en el siguiente refresco del menú, que cuenta la pregunta fallada.
+			CierraDialogos();
+			AbreTestColeccion();
+			CierraDialogos();
+			Pulsa("BtnRespuesta1", "BtnFinalizar", "Aceptar", "BtnFinalizar");
+			Menu();
+			Assert.Null(Dialogo());
+			Assert.Equal("Hay 1 pregunta fallada", Texto(Resource.Id.nErrores));
 		}
 
 		[Fact]

@@ -787,6 +787,8 @@ namespace NovaSmartPhone.Android
             else
             {
                 // Sin descargas el núcleo vuelve a online: el interruptor se repinta y se puede volver a pulsar.
+                // El error ya se ha mostrado: se borra para que el siguiente refresco pinte el menú.
+                CurrentRalnoDex.LastEx = null;
                 BtlOnOff_Check = CurrentRalnoDex.OnLine;
                 BtlOnOff_Enabled = true;
                 BtlOnOff_Pinta();
