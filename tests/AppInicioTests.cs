@@ -3,6 +3,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Threading;
 using Android.App;
 using Android.Widget;
 using NovaSmartPhone.Android;
@@ -43,6 +44,17 @@ namespace NovaSmartPhone.Tests
 			Assert.True(Vista<Button>(Resource.Id.BtnRepaso).Enabled);
 			Assert.True(Vista<Button>(Resource.Id.BtnRegistrar).Enabled);
 			Assert.Contains("TituloMenu \"" + Primera + "\"", Pantalla);
+
+			// Con una notificación en el servidor, el arranque la muestra una sola vez, con su texto.
+			string Copia = Path.Combine(Carpeta, "Datos.json");
+			File.WriteAllText(Copia, Regex.Replace(Datos, "\"Notificacion\"[^}]*}", "\"Notificacion\": { \"Accion\": \"Mensaje\", \"Texto\": \"Nueva colección\" }"));
+			Servidor.Para();
+			Environment.SetEnvironmentVariable("NOVA_DATOS", Copia);
+			try { Servidor.Arranca(); } finally { Environment.SetEnvironmentVariable("NOVA_DATOS", null); }
+			Arranca();
+			Thread.Sleep(3000);
+			Telefono.Esperar();
+			Assert.Equal(new[] { "Nova SmartPhone | Nueva colección" }, Telefono.Dialogos.OfType<AlertDialog>().Select(d => d.Titulo + " | " + d.Mensaje));
 		}
 	}
 }

@@ -755,15 +755,19 @@ namespace NovaSmartPhone.Android
                     }
                     if (CurrentRalnoDex.AcionNotificacion != IxlaNex.WS.AcionesNotificacion.Ninguna)
                     {
+                        // La notificación se toma y se marca hecha al programarla: los refrescos de los 2 s siguientes no la repiten.
+                        var AcionNotificacion = CurrentRalnoDex.AcionNotificacion;
+                        var TextoNotificacion = CurrentRalnoDex.TextoNotificacion;
+                        CurrentRalnoDex.NotificacionRealizada();
                         LanzaEnOtroHilo(2000, true, (sender, e) =>
                         {
                             bool CancelButton = false;
                             EventHandler OnOkClick = null;
-                            if (CurrentRalnoDex.AcionNotificacion == IxlaNex.WS.AcionesNotificacion.CierreAplicacion)
+                            if (AcionNotificacion == IxlaNex.WS.AcionesNotificacion.CierreAplicacion)
                             {
                                 OnOkClick = CierraAplicacion;
                             }
-                            if (CurrentRalnoDex.AcionNotificacion == IxlaNex.WS.AcionesNotificacion.ActualizarAplicacion)
+                            if (AcionNotificacion == IxlaNex.WS.AcionesNotificacion.ActualizarAplicacion)
                             {
                                 OnOkClick = (s, a) =>
                                 {
@@ -775,8 +779,7 @@ namespace NovaSmartPhone.Android
                                 };
                                 CancelButton = true;
                             }
-                            Comun.ShowPregunta(CurrentRalnoDex.TextoNotificacion, "Nova SmartPhone", OnOkClick, null, null, CancelButton);
-                            CurrentRalnoDex.NotificacionRealizada();
+                            Comun.ShowPregunta(TextoNotificacion, "Nova SmartPhone", OnOkClick, null, null, CancelButton);
                         });
                     }
                 }

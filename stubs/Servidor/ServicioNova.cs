@@ -164,8 +164,10 @@ namespace Servidor
 			}
 			var Prueba = Datos.Prueba(idPrueba) ?? Datos.Pruebas.FirstOrDefault(p => p.Demo) ?? Datos.Pruebas[0];
 			var Demos = Datos.Pruebas.Where(p => p.Demo).Select(p => p.Nombre).ToList();
-			AcionesNotificacion Accion;
-			Enum.TryParse(Datos.Notificacion.Accion, out Accion);
+			// La notificación va solo en la primera carga de cada arranque; las recargas no la repiten.
+			AcionesNotificacion Accion = AcionesNotificacion.Ninguna;
+			if (PrimeraVez)
+				Enum.TryParse(Datos.Notificacion.Accion, out Accion);
 			return new ContenedorRalnoDex
 			{
 				Items = Datos.Pruebas.Select(p => new ItemContenedorRalnoDex { Id = p.Id, Nombre = p.Nombre, Enabled = p.Demo }).ToArray(),
@@ -178,7 +180,7 @@ namespace Servidor
 				TieneFamilia = Prueba.Familias.Count > 0,
 				TieneIdiomas = Prueba.Idiomas.Count > 0,
 				AcionNotificacion = Accion,
-				TextoNotificacion = Datos.Notificacion.Texto ?? ""
+				TextoNotificacion = PrimeraVez ? Datos.Notificacion.Texto ?? "" : ""
 			};
 		}
 
