@@ -1,5 +1,6 @@
 // Trabajos 1, 2, 3 y 9 desde SplashActivity en el sustituto del teléfono contra el del servidor, y sus reglas: licencia, tienda y servidor caído.
 using System;
+using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
@@ -94,6 +95,20 @@ namespace NovaSmartPhone.Tests
 			Assert.Contains("intent: android.intent.action.VIEW market://details?id=" + Licencia + "3", Filas(2));
 			Menu();
 			Assert.DoesNotContain("Permiso C", Texto(Resource.Id.Licencia));
+		}
+
+		[Fact]
+		public void ColeccionUnicaSinLicenciaNoSeAbreSola()
+		{
+			// La prueba guardada es una sin licencia con una sola colección.
+			string Datos = Path.Combine(Carpeta, "datos", "com.ixlanex.novasmartphone");
+			Directory.CreateDirectory(Datos);
+			File.WriteAllText(Path.Combine(Datos, "preferencias.txt"), "i\tidPrueba\t3\n");
+			Arranca();
+			Assert.Equal("Permiso C", Texto(Resource.Id.TituloMenu));
+			Assert.Contains("[0] \"Tacógrafo\"", Pulsa("BtnColeccion"));
+			Assert.Contains("No puedes realizar esta acción, necesitas licencia", Filas(0));
+			Assert.Equal(new[] { "FormMain", "FormSelector" }, Telefono.Pila);
 		}
 
 		[Fact]

@@ -69,9 +69,9 @@ namespace NovaSmartPhone.Android
 
       if (TratamientoExcepcionComunicaciones(CurrentSelector))
       {
-        // A single option is opened at once instead of waiting for a tap; the list is still filled
-        // below.
-        if (CurrentSelector.SeleccionItems.Count == 1)
+        // A single enabled option is opened at once instead of waiting for a tap; the list is still
+        // filled below, and a disabled one waits for a tap, which gives the licence message.
+        if (CurrentSelector.SeleccionItems.Count == 1 && CurrentSelector.SeleccionItems[0].Enabled)
         {
           LanzadorSelector(CurrentSelector, CurrentSelector.SeleccionItems[0].Id, false);
         }
