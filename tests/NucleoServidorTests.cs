@@ -203,7 +203,6 @@ namespace NovaSmartPhone.Tests
 			Assert.False(Entra("AE01", "ana", "1234").ImagesPerson);
 
 			Entra("AE01", "luis", "abcd");
-			Ralno.mDatosLogin.Password = "abcd";
 			var Cambio = new LoginCambiaContra(Ralno) { Nueva = "n1", Nueva2 = "n2" };
 			Espera(h => Cambio.DatosCargados += h, Cambio.CargaDatos);
 			Assert.NotEmpty(Cambio.Warning);

@@ -116,7 +116,7 @@ namespace IxlaNex
 				else
 				{
 					Comun.Log("Nova", "LoginV2 RalnoDex inicio ");
-					RalnoDex.mDatosLogin = new DatosLogin(Respuesta.ResultadoLogin);
+					RalnoDex.mDatosLogin = new DatosLogin(Respuesta.ResultadoLogin) { Password = Password };
 
 					// Images are only written when the server sends a non-empty VerPerson.
 					// FicherosPerson and ImagesPerson are paired by index.

@@ -1438,7 +1438,7 @@ namespace IxlaNex
         public string Password;
 
         /// <summary>
-        /// Password is not copied from the login result, so it stays null until it is set.
+        /// Password is not in the login result: Login sets it to the password that signed in.
         /// </summary>
         public DatosLogin(WS.ResultadoLogin mLogin)
         {
