@@ -166,8 +166,8 @@ namespace NovaSmartPhone.Tests
 		{
 			Arranca();
 			var Anterior = Telefono.Actividad;
-			for (int i = 0; i < 10; i++)
-				Telefono.Pulsar("BtnModoConexion");
+			// Diez toques seguidos, dentro de los 5 s de la ventana que abre el primero.
+			Telefono.Ejecuta(() => { for (int i = 0; i < 10; i++) Telefono.Actividad.FindViewById(Resource.Id.BtnModoConexion).PerformClick(); });
 			Assert.True(Telefono.EsperarHasta(() => Telefono.Actividad != Anterior && Telefono.Actividad is FormMain && !Telefono.Dialogos.Any(d => d is ProgressDialog), 60000), Telefono.Pantalla());
 			Telefono.Esperar();
 			Assert.Equal(new[] { "FormMain" }, Telefono.Pila);

@@ -507,7 +507,7 @@ namespace NovaSmartPhone.Android
 				{
 					if (input != null)
 						mToggleKeyboard.HideSoftInputFromWindow(input.WindowToken, global::Android.Views.InputMethods.HideSoftInputFlags.None);
-					else
+					else if (activity.CurrentFocus != null)
 						mToggleKeyboard.HideSoftInputFromWindow(activity.CurrentFocus.WindowToken, global::Android.Views.InputMethods.HideSoftInputFlags.None);
 				}
 				else

@@ -315,8 +315,7 @@ namespace NovaSmartPhone.Android
                 timerModoConexion = new System.Timers.Timer(5000);
                 timerModoConexion.Elapsed += new System.Timers.ElapsedEventHandler(timerModoConexion_Elapsed);
             }
-            else
-                timerModoConexion.Enabled = true;
+            timerModoConexion.Enabled = true;
             cuentaClickModoConexion++;
             if (cuentaClickModoConexion >= 10)
             {
@@ -783,8 +782,10 @@ namespace NovaSmartPhone.Android
                         });
                     }
                 }
-                catch (Exception)
+                catch (Exception exp)
                 {
+                    Comun.ShowWaitClose();
+                    Comun.ShowMessage(exp.Message, "Nova SmartPhone");
                 }
             }
             else

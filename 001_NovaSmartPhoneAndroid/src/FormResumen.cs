@@ -133,7 +133,7 @@ namespace NovaSmartPhone.Android
 				Pregunta mPregunta = FormTest.CurrentTest.Preguntas[i];
 
 				// A new TableRow starts every 5 buttons and the previous row is added then. The
-				// last row is added after the loop, so with zero questions a null row is added.
+				// last row is added after the loop, when there is one.
 				if (i%5 == 0) {
 					if(l != null)
 						LayoutPreguntas.AddView(l);
@@ -170,7 +170,8 @@ namespace NovaSmartPhone.Android
 				// Only the managed wrapper is released; the button stays in the row.
 				nuevoBoton.Dispose();
 			}
-			LayoutPreguntas.AddView (l);
+			if (l != null)
+				LayoutPreguntas.AddView (l);
 			l = null;
 		}
 

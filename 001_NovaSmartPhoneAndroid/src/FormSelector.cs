@@ -57,6 +57,13 @@ namespace NovaSmartPhone.Android
 
     }
 
+    protected override void OnDestroy()
+    {
+      // The static selector must not keep this activity alive through its handler.
+      CurrentSelector.DatosCargados -= DatosCargados;
+      base.OnDestroy();
+    }
+
     private void DatosCargados(object sender, EventArgs e)
     {
       // Views may only be touched on the UI thread, and this event need not arrive there.
@@ -128,8 +135,11 @@ namespace NovaSmartPhone.Android
         View view = (convertView ?? context.LayoutInflater.Inflate(Resource.Layout.ListItemTable, parent, false)) as LinearLayout;
         TextView TextNombreEvaluacion = view.FindViewById(Resource.Id.nombreevaluacion) as TextView;
         TextNombreEvaluacion.Text = item.Nombre;
+        // Both colours are set, since a recycled row may come grey from a disabled item.
         if (!item.Enabled)
           TextNombreEvaluacion.SetTextColor(global::Android.Graphics.Color.Gray);
+        else
+          TextNombreEvaluacion.SetTextColor(global::Android.Graphics.Color.White);
 
         return view;
       }

@@ -167,7 +167,7 @@ namespace NovaSmartPhone.Android
         public override bool OnTouchEvent(MotionEvent e)
         {
             // A recognised gesture consumes the event; otherwise the default handling runs.
-            return !gestureDetector.OnTouchEvent(e) && base.OnTouchEvent(e);
+            return gestureDetector.OnTouchEvent(e) || base.OnTouchEvent(e);
         }
 
         #region IOnGestureListener Members
@@ -253,9 +253,9 @@ namespace NovaSmartPhone.Android
         protected override void OnResume()
         {
             base.OnResume();
-            // Restarts the one-second tick only once questions are loaded; before that
-            // UiThreadDatosCargados starts it.
-            if (CurrentTest.Preguntas.Count > 0 && TimerReloj != null)
+            // Restarts the one-second tick only once questions are loaded and while the test is not
+            // finished; before that UiThreadDatosCargados starts it.
+            if (CurrentTest.Preguntas.Count > 0 && TimerReloj != null && CurrentTest.ModoTest != ModoTest.Finalizado)
             {
                 TimerReloj.Change(TimeSpan.FromSeconds(1), TimeSpan.FromSeconds(1));
             }
@@ -308,7 +308,7 @@ namespace NovaSmartPhone.Android
                 {
                     CurrentTest.TiempoEmpleado = Tiempo.Text;
                     CurrentTest.ModoTest = ModoTest.Finalizado;
-                    if (TimerReloj != null) TimerReloj.Change(0, 0);
+                    if (TimerReloj != null) TimerReloj.Change(Timeout.Infinite, Timeout.Infinite);
                     CurrentTest.TestFinalizado(PreguntasVisitadas);
                 }
 
@@ -343,9 +343,9 @@ namespace NovaSmartPhone.Android
             base.OnPause();
             if (TimerReloj != null)
             {
-                // Change(0, 0) stops the timer, so time does not add up while the activity is in
-                // the background.
-                TimerReloj.Change(0, 0);
+                // Change(Infinite, Infinite) stops the timer, so time does not add up while the
+                // activity is in the background.
+                TimerReloj.Change(Timeout.Infinite, Timeout.Infinite);
             }
         }
         #endregion

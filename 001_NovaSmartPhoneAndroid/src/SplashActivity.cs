@@ -27,7 +27,9 @@ namespace NovaSmartPhone.Android
         public static global::Android.Net.Uri DataArranque;
         protected override void OnCreate(Bundle bundle)
         {
-            // Registered before anything else, so crashes during startup are logged too.
+            // Registered before anything else, so crashes during startup are logged too; removed
+            // first, so a splash created again (a link) leaves one handler.
+            AndroidEnvironment.UnhandledExceptionRaiser -= AndroidEnvironment_UnhandledExceptionRaiser;
             AndroidEnvironment.UnhandledExceptionRaiser += AndroidEnvironment_UnhandledExceptionRaiser;
             base.OnCreate(bundle);
             StartActivity(typeof(FormMain));
@@ -35,14 +37,14 @@ namespace NovaSmartPhone.Android
             // DataArranque.
             DataArranque = Intent.Data;
         }
-        public void AndroidEnvironment_UnhandledExceptionRaiser(object sender, RaiseThrowableEventArgs e)
+        public static void AndroidEnvironment_UnhandledExceptionRaiser(object sender, RaiseThrowableEventArgs e)
         {
             LogExcepcion(e.Exception);
             ((BaseWS)FormMain.CurrentRalnoDex).LogErrores(e.Exception);
         }
         // Writes message, source and stack trace, then recurses down the InnerException chain,
         // each level after a separator line.
-        private void LogExcepcion(Exception e)
+        private static void LogExcepcion(Exception e)
         {
             Log.Error("NovaSmartPhone", "Message: " + e.Message);
             Log.Error("NovaSmartPhone", "Source: " + e.Source);

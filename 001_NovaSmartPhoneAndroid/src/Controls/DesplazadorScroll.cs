@@ -57,6 +57,9 @@ namespace NovaSmartPhone.Android.Controls
 
         public void ProximaPregunta()
         {
+            // Removed before adding, here and on release, so a call or swipe before the edge is
+            // reached leaves one handler.
+            this.horizontalScrollViewPrincipal.ScrollChanged -= new ObservableScrollView.ScrollChangedEventHandler(horizontalScrollViewPrincipal_ScrollChanged);
             this.horizontalScrollViewPrincipal.ScrollChanged += new ObservableScrollView.ScrollChangedEventHandler(horizontalScrollViewPrincipal_ScrollChanged);
             // Jumps to just past the middle first, so the smooth scroll 400 ms later lands exactly
             // on DesplazMax and the scroll handler counts the page change.
@@ -95,11 +98,13 @@ namespace NovaSmartPhone.Android.Controls
                     DesplazamientoFinal = DesplazMax;
                     // Registered only when a page change is expected, and removed again once the
                     // edge is reached.
+                    horizontalScrollViewPrincipal.ScrollChanged -= new ObservableScrollView.ScrollChangedEventHandler(horizontalScrollViewPrincipal_ScrollChanged);
                     horizontalScrollViewPrincipal.ScrollChanged += new ObservableScrollView.ScrollChangedEventHandler(horizontalScrollViewPrincipal_ScrollChanged);
                 }
                 else if (horizontalScrollViewPrincipal.ScrollX - InicialX < -DesplazCambioPanorama)
                 {
                     DesplazamientoFinal = DesplazMin;
+                    horizontalScrollViewPrincipal.ScrollChanged -= new ObservableScrollView.ScrollChangedEventHandler(horizontalScrollViewPrincipal_ScrollChanged);
                     horizontalScrollViewPrincipal.ScrollChanged += new ObservableScrollView.ScrollChangedEventHandler(horizontalScrollViewPrincipal_ScrollChanged);
                 }
                 horizontalScrollViewPrincipal.SmoothScrollTo(DesplazamientoFinal, 0);
